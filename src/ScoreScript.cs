@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScoreScript : MonoBehaviour {
+
+	public int score;
+}

@@ -111,7 +111,7 @@ public class TrainLevel {
 		GameObject hud = Level.Hud();
 		TrainSelector selector = Level.Make("TrainSelector", null, 0, 0, 0).AddComponent<TrainSelector>();
 		selector.selectedTrain = train.gameObject;
-		GameObject leverBase = Level.Make("LeverBase", hud, (Utils.getX(74) - 400) / 48, -3, 0);
+		GameObject leverBase = Level.Make("LeverBase", hud, (74 - 400) / 48f, -3, 0);
 		GameObject leverObject = Level.Make("Lever", leverBase, 0, 1, 0);
 		leverObject.tag = "Scroller";
 		Level.Box(leverObject, 1, 1, 1, false);

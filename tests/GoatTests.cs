@@ -86,21 +86,29 @@ public class GoatTests : EngineTest {
 		Assert.False(level.pauseDialog.activeSelf);
 		Play("down 640 432", "up");
 		Assert.Equal("Env1", Application.loadedLevelName);
+
+		// The next run reads the saved pref and shows no tutorial.
 		Host.Reset();
-		Goat();
+		new GoatLevel();
 		Play("down 544 432", "up");
 		Assert.Equal("Main Menu", Application.loadedLevelName);
-		Assert.Equal(0, Printed("Shown: TutorialDialog") - 1);
+		Assert.Equal(1, Printed("Shown: TutorialDialog"));
 	}
 
 	[Fact]
 	public void J11_TheTimeBarShrinksOverItsDuration(){
+		// On a 1600 x 900 screen the 200 x 20 pixel bar at (525, 25) of the design screen doubles in width.
+		Screen.width = 1600;
+		Screen.height = 900;
 		GameTimer timer = Goat().timer;
 		Host.Frame(Level.FrameSeconds);
 		timer.SetTimeDuration(10);
 		timer.StartTime();
 		Play("wait 5.1");
-		Assert.Equal(98, GUI.drawn[timer.texture_gameplay_timebar].width, 1);
+		Rect bar = GUI.drawn[timer.texture_gameplay_timebar];
+		Assert.Equal(196, bar.width, 1);
+		Assert.Equal(1050, bar.x, 1);
+		Assert.Equal(46.875f, bar.y, 1);
 		Assert.Equal(5, timer.GetElapsedTime());
 	}
 

@@ -172,9 +172,10 @@ public class TrainTests : EngineTest {
 		PlayerPrefs.SetInt(MoPubAds._RemoveAdPrefs, 1);
 		TrainLevel lost = Train(14);
 		int hidden = Printed("Ad banner hidden");
+		Host.Frame(Level.FrameSeconds);
+		PlayerPrefs.SetInt(MoPubAds._RemoveAdPrefs, 0);
 		lost.train.accelrateTrain = true;
 		RunUntil(() => lost.cars[3].transform.position.x < 1 && lost.cars[3].transform.position.z < 10);
-		PlayerPrefs.SetInt(MoPubAds._RemoveAdPrefs, 0);
 		Assert.Equal(1, Printed("Game Over!!!!!!!!!!!!!!"));
 		Assert.Equal(hidden, Printed("Ad banner hidden"));
 	}
@@ -220,6 +221,8 @@ public class TrainTests : EngineTest {
 		Assert.Equal(1, Printed("Sound: Camera2 plays horn"));
 		Play("wait 3", "down 736 96", "up");
 		Assert.Equal(2, Printed("Sound: Camera2 plays horn"));
+		Play("down 640 432", "up");
+		Assert.True(level.cameras[0].activeSelf);
 		Play("down 544 432", "up");
 		Assert.True(level.lights.activeSelf);
 		Play("down 544 432", "up");

@@ -40,10 +40,8 @@ public static class Level {
 		return clip;
 	}
 
-	public static Animation Animated(GameObject target, AnimationClip clip){
-		Animation animation = target.AddComponent<Animation>();
-		animation.clip = clip;
-		return animation;
+	public static void Animated(GameObject target, AnimationClip clip){
+		target.AddComponent<Animation>().clip = clip;
 	}
 
 	/// <summary>The HUD's root and its camera.</summary>

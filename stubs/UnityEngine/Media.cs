@@ -39,8 +39,6 @@ namespace UnityEngine
 		AnimationClip playing;
 		float playTime;
 
-		public bool isPlaying { get { return playing != null; } }
-
 		public void Play()
 		{
 			if (clip == null) return;

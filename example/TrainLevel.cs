@@ -155,15 +155,14 @@ public class TrainLevel {
 		return notice;
 	}
 
-	/// <summary>A circular path through the points, closed by a last node on the first point.</summary>
+	/// <summary>A circular path through the points.</summary>
 	static PathWay Path(string name, params Vector3[] points){
 		GameObject pathObject = Level.Make(name, null, 0, 0, 0);
 		PathWay path = pathObject.AddComponent<PathWay>();
 		path.isCircular = true;
-		path.nodes = new Transform[points.Length + 1];
-		for(int i = 0; i <= points.Length; i++){
-			Vector3 p = points[i % points.Length];
-			path.nodes[i] = Level.Make(name + i, pathObject, p.x, p.y, p.z).transform;
+		path.nodes = new Transform[points.Length];
+		for(int i = 0; i < points.Length; i++){
+			path.nodes[i] = Level.Make(name + i, pathObject, points[i].x, points[i].y, points[i].z).transform;
 		}
 		return path;
 	}

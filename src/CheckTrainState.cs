@@ -32,6 +32,8 @@ public class CheckTrainState : MonoBehaviour {
 			
 				TrainCheckedInAtStation() ;
 			}
+			// Checked in once per arrival.
+			trainAtStation = null;
 		}
 	}
 
@@ -77,6 +79,10 @@ public class CheckTrainState : MonoBehaviour {
 			if(collider.gameObject.tag == "lastWagon" && trainCheckedIn != true && islastStation){
 			
 				Debug.Log ("Game Over!!!!!!!!!!!!!!");
+			}
+			// The train has left once its last wagon is out.
+			if(collider.gameObject.tag == "lastWagon"){
+				trainAtStation = null;
 			}
 		}
 	}

@@ -46,14 +46,14 @@ public class ConstantMotorTorque : MonoBehaviour {
 
 	}
 
-	void onTriggerEnter(Collider obj){
+	void OnTriggerEnter(Collider obj){
 	
 		Debug.Log ("wheel trigger with object named:"+obj.name);
 	}
 
-	void onCollisionEnter(Collider obj){
+	void OnCollisionEnter(Collision obj){
 		
-		Debug.Log ("wheel trigger with object named:"+obj.name);
+		Debug.Log ("wheel trigger with object named:"+obj.gameObject.name);
 	}
 
 }

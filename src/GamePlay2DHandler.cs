@@ -103,6 +103,7 @@ public class GamePlay2DHandler : MonoBehaviour {
 
 	public void resumeGame()
 	{
+		Time.timeScale = 1.0f;
 		pauseDialouge.GetComponent<Animation>().clip = hideAnimation;
 		pauseDialouge.GetComponent<Animation>().Play();
 		gamePaused = false;

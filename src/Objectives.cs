@@ -55,6 +55,10 @@ public class Objectives : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy(){
+		CheckTrainState.TrainCheckedInAtStation -= TrainAtStationTrigger;
+	}
+
 	void TrainAtStationTrigger(){
 		Debug.Log ("TrainAtStationTrigger event triggered");
 	}

@@ -114,6 +114,10 @@ public class ScrollerDragScript : MonoBehaviour {
 	/// move, so a change of direction takes effect one drag event late.
 	/// </summary>
 	void OnMouseDragEvent(Vector2 touch){
+		// With no train selected yet, the lever stays put.
+		if(trainManager == null){
+			return;
+		}
 		// These bound the lever's local Y: 0.3 is the lowest and 1.6 the highest it may go.
 		float breaking_factor = 1.6f;
 		float accelration_factor = .3f;
@@ -123,7 +127,6 @@ public class ScrollerDragScript : MonoBehaviour {
 		oldPositionY = currentPosition.y;
 		//if scroller is above its original position then speed up
 		if(originalPos.y < transform.localPosition.y){
-			// Needs a selected train; with none yet, trainManager is null and this throws.
 			trainManager.accelrateTrain = true;
 			trainManager.deAccelrateTrain = false ;
 			Debug.Log("Accelrating Train");

@@ -44,15 +44,14 @@ public class TrainWayPointFollow : MonoBehaviour {
 	}
 	
 	void checkAndChangeNextNode(){
-		// A node counts as reached within 2 units; the index is advanced without a bounds check,
-		// so on a non-circular path this throws once the last node is passed.
-		if( (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2){
+		// A node counts as reached within 2 units. On a non-circular path the last node stays the
+		// target.
+		if( currentNodeIndex < path.nodes.Length - 1 && (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2){
 			currentNodeIndex ++;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 		}
-		// On a circular path the last node is never targeted; reaching the one before it, the
-		// wagon jumps back to node 0.
-		if( path.isCircular && (path.nodes.Length - 1 == currentNodeIndex)){
+		// On a circular path, reaching the last node takes the wagon back to node 0.
+		else if( path.isCircular && (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2){
 			currentNodeIndex = 0;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 			currentNodeTrasform = path.nodes[currentNodeIndex].transform;

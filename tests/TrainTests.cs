@@ -65,7 +65,7 @@ public class TrainTests : EngineTest {
 	public void J2_CarsFollowTheCircularTrackAndGoRound(){
 		TrainLevel level = Train(0);
 		level.train.accelrateTrain = true;
-		Vector3 lastNode = level.track.nodes[level.track.nodes.Length - 2].position;
+		Vector3 lastNode = level.track.nodes[level.track.nodes.Length - 1].position;
 		List<TrainWayPointFollow> going = level.cars.Select(car => car.GetComponent<TrainWayPointFollow>()).ToList();
 		int[] passed = going.Select(follow => follow.currentNodeIndex).ToArray();
 		RunUntil(() => {
@@ -73,8 +73,8 @@ public class TrainTests : EngineTest {
 				int now = going[i].currentNodeIndex;
 				if(passed[i] < 0 || now == passed[i]) continue;
 				if(now == 0){
-					// Round: the car reached the last node it targets, and goes back to node 0.
-					Assert.Equal(level.track.nodes.Length - 2, passed[i]);
+					// Round: the car reached the last node, and goes back to node 0.
+					Assert.Equal(level.track.nodes.Length - 1, passed[i]);
 					Assert.InRange((going[i].transform.position - lastNode).magnitude, 0, 2);
 					passed[i] = -1;
 				}
@@ -88,6 +88,13 @@ public class TrainTests : EngineTest {
 		RunUntil(() => going[0].currentNodeIndex == 3);
 		Assert.InRange(going[0].transform.position.x, 18, 22);
 		Assert.InRange(Math.Abs(going[0].transform.position.z), 0, 0.5f);
+
+		// On a path that is not circular, the last node stays the target.
+		level.track.isCircular = false;
+		RunUntil(() => going[0].currentNodeIndex == level.track.nodes.Length - 1);
+		Play("wait 5");
+		Assert.Equal(level.track.nodes.Length - 1, going[0].currentNodeIndex);
+		Assert.InRange((going[0].transform.position - lastNode).magnitude, 0, 2);
 	}
 
 	[Fact]
@@ -140,6 +147,7 @@ public class TrainTests : EngineTest {
 		TrainLevel level = Train(1);
 		Play(Accelerate, "wait 6.5", Brake, "wait 10");
 		Assert.True(level.stations[1].trainCheckedIn);
+		Assert.False(level.stations[0].trainCheckedIn);
 		Assert.Equal("Game Over", Application.loadedLevelName);
 		Assert.Contains("GameOver\tLevelComplete", File.ReadAllLines("PlayerPrefs.txt"));
 		Assert.Equal(1, Printed("Ad banner hidden"));
@@ -161,11 +169,16 @@ public class TrainTests : EngineTest {
 			}
 		}
 
-		// Level 0 has no station to reach: stopping never completes it.
+		// Level 0 has no station to reach: stopping never completes it. The stop checks in once.
 		Host.Reset();
 		Train(0);
+		int checkIns = 0;
+		Action checkIn = () => checkIns++;
+		CheckTrainState.TrainCheckedInAtStation += checkIn;
 		Play(Accelerate, "wait 6.5", Brake, "wait 10");
+		CheckTrainState.TrainCheckedInAtStation -= checkIn;
 		Assert.Null(Application.loadedLevelName);
+		Assert.Equal(1, checkIns);
 
 		// Driving through the last station without stopping.
 		Host.Reset();
@@ -211,7 +224,9 @@ public class TrainTests : EngineTest {
 		Play(Pause);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, Printed("Animation: PauseDialog plays hide"));
+		Play(Pause, "wait 1");
 		level.handler.resumeGame();
+		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(2, Printed("Animation: PauseDialog plays hide"));
 
 		Play("down 640 432", "up");

@@ -14,6 +14,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		/// <summary>True while AddComponent runs a component's constructor, where the engine refuses to load resources.</summary>
+		internal static bool constructing;
 
 		/// <summary>The mouse for the next frames: its screen position and whether button 0 is held.</summary>
 		public static void SetMouse(Vector3 position, bool button)
@@ -101,7 +103,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void Call(MonoBehaviour script, string message, object arg = null)
+		internal static void Call(MonoBehaviour script, string message, object arg = null)
 		{
 			(Type, string) key = (script.GetType(), message);
 			if (!methods.TryGetValue(key, out MethodInfo method)) {

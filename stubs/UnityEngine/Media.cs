@@ -90,9 +90,10 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		/// <summary>Reads Resources/path.png beside the program, its size from the PNG header; null when missing.</summary>
+		/// <summary>Reads Resources/path.png beside the program, its size from the PNG header; null when missing. Refused in a component's constructor.</summary>
 		public static Object Load(string path, Type type)
 		{
+			if (Host.constructing) throw new InvalidOperationException("Resources.Load is not allowed in a component's constructor; call it from Awake or Start");
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
 			if (!File.Exists(file)) return null;
 			byte[] png = File.ReadAllBytes(file);

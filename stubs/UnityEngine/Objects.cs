@@ -65,11 +65,15 @@ namespace UnityEngine
 			activeSelf = value;
 		}
 
+		/// <summary>Awake runs as the component is added.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
+			Host.constructing = true;
 			T component = new T();
+			Host.constructing = false;
 			component.gameObject = this;
 			components.Add(component);
+			if (component is MonoBehaviour script) Host.Call(script, "Awake");
 			return component;
 		}
 

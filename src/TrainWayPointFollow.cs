@@ -46,12 +46,13 @@ public class TrainWayPointFollow : MonoBehaviour {
 	void checkAndChangeNextNode(){
 		// A node counts as reached within 2 units. On a non-circular path the last node stays the
 		// target.
-		if( currentNodeIndex < path.nodes.Length - 1 && (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2){
+		float distance = (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude;
+		if( currentNodeIndex < path.nodes.Length - 1 && distance < 2){
 			currentNodeIndex ++;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 		}
 		// On a circular path, reaching the last node takes the wagon back to node 0.
-		else if( path.isCircular && (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2){
+		else if( path.isCircular && distance < 2){
 			currentNodeIndex = 0;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 			currentNodeTrasform = path.nodes[currentNodeIndex].transform;

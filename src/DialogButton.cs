@@ -53,7 +53,7 @@ public class DialogButton : MonoBehaviour
 		px = transform.localScale.x;
 		py = transform.localScale.y;
 		//Get the SpriteRender component
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = gameObject.GetComponent<SpriteRenderer>();
 	}
 
 	public void SetActive(bool s){
@@ -193,8 +193,7 @@ public class DialogButton : MonoBehaviour
 	
 	Rect createRect ()
 	{
-		Rect re = new Rect (cam.WorldToScreenPoint (transform.position).x - Utils.getX (render.sprite.rect.width) / 2, Screen.height - cam.WorldToScreenPoint (transform.position).y - Utils.getY (render.sprite.rect.height) / 2, Utils.getX (render.sprite.textureRect.width), Utils.getY (render.sprite.textureRect.height));
-		return re;
+		return new Rect (cam.WorldToScreenPoint (transform.position).x - Utils.getX (render.sprite.rect.width) / 2, Screen.height - cam.WorldToScreenPoint (transform.position).y - Utils.getY (render.sprite.rect.height) / 2, Utils.getX (render.sprite.textureRect.width), Utils.getY (render.sprite.textureRect.height));
 	}
 	
 	public void makeMultiresolution(bool MultiresScale, bool MultiresPosition){

@@ -24,7 +24,7 @@ public class GameTimer : MonoBehaviour {
 
 	void Awake()
 	{
-		texture_gameplay_timebar_clock = (Texture2D)(Resources.Load("GamePlay/timebar_clock",typeof(Texture2D)));
+		texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock", typeof (Texture2D));
 		texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar", typeof (Texture2D));
 		texture_gameplay_timerbar_back = (Texture2D)Resources.Load("GamePlay/timebar_back", typeof (Texture2D));
 		timebar_rect = new Rect(Utils.getX(525),Utils.getY(25) ,Utils.getX(texture_gameplay_timebar.width),Utils.getX(texture_gameplay_timebar.height));
@@ -69,7 +69,7 @@ public class GameTimer : MonoBehaviour {
 		ResetTime ();
 		isStarted = false;
 		isPaused = false;
-		start_paused_seconds = 00;
+		start_paused_seconds = 0;
 		paused_seconds = 0;
 		start=Time.timeSinceLevelLoad;
 		

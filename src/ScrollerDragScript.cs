@@ -29,7 +29,7 @@ public class ScrollerDragScript : MonoBehaviour {
 		// ScreenPointToRay call would then throw.
 		cam = (Camera)cameraObject.GetComponent("Camera");
 		originalPos = transform.localPosition;
-		oldPositionY = (float)transform.position.y;
+		oldPositionY = transform.position.y;
 		rotation_limit = 500;
 	}
 	

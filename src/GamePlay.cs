@@ -110,16 +110,14 @@ public class GamePlay : MonoBehaviour {
 	/// Pausing here only disables the joystick and shows the dialog. Time scale is left as it is.
 	/// </summary>
 	void pauseGame(){
-		JoyStick tempJoyStick = joyStick.GetComponent<JoyStick> ();
-		tempJoyStick.joystickEnabled = false;
+		joyStick.GetComponent<JoyStick> ().joystickEnabled = false;
 		pauseDialouge.SetActive(true);
 		gamePaused = true;
 	}
 
 	void resumeGame(){
 		
-		JoyStick tempJoyStick = joyStick.GetComponent<JoyStick> ();
-		tempJoyStick.joystickEnabled = true;
+		joyStick.GetComponent<JoyStick> ().joystickEnabled = true;
 		pauseDialouge.SetActive(false);
 		gamePaused = false;
 	}
